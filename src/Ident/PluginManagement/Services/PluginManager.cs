@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Unity.InterceptionExtension;
 using Qiagen.ApplicationFramework.Foundation.Exceptions;
 using Qiagen.ApplicationFramework.Internationalization;
