@@ -104,9 +104,8 @@ namespace Ident.PluginManagement
                 return null;
             }
 
-            int len = publicKey.Length;
             StringBuilder stringBuilder = new StringBuilder();
-            for (int i = 0; i < len; i++)
+            for (int i = 0; i < publicKey.Length; i++)
             {
                 stringBuilder.AppendFormat("{0:x2}", publicKey[i]);
             }
@@ -155,9 +154,7 @@ namespace Ident.PluginManagement
             {
                 foreach (CustomAttributeNamedArgument argument in moduleAttribute.NamedArguments)
                 {
-                    string argumentName = argument.MemberInfo.Name;
-
-                    switch (argumentName)
+                    switch (argument.MemberInfo.Name)
                     {
                         case "ModuleName":
                             moduleName = (string)argument.TypedValue.Value;
